@@ -13,11 +13,9 @@ namespace WinChartinWinGrid
         public Form1()
         {
             InitializeComponent();
-            // The filter adds its chart to this form, so it is created once the grid sits on it. The
-            // chart stays hidden until the pointer enters a painted CHART cell.
+            // The filter adds its chart to this form, so it is created once the grid sits on it.
             _drawFilter = new ChartInsideGridCellDrawFilter(ultraGrid1);
             _drawFilter.ChartInfoRequested += new ChartInsideGridCellDrawFilter.ChartInfoRequestedDelegate(_drawFilter_ChartInfoRequested);
-            _drawFilter.Chart.Visible = false;
             ultraGrid1.DrawFilter = _drawFilter;
             ultraGrid1.DisplayLayout.Override.DefaultRowHeight = 150;
         }

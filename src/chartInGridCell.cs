@@ -35,8 +35,10 @@ namespace WinChartinWinGrid
         {
             _theGrid = theGrid;
             // There is only one chart, and it is added to the grid's form, so its bounds are in
-            // form coordinates. The grid must already sit on a form when this runs.
+            // form coordinates. The grid must already sit on a form when this runs. It stays
+            // hidden until the pointer enters a painted CHART cell.
             _theChart = new UltraChart();
+            _theChart.Visible = false;
             theGrid.FindForm().Controls.Add(_theChart);
             _theGrid.MouseEnterElement += new UIElementEventHandler(_theGrid_MouseEnterElement);
             _theChart.MouseLeave += new EventHandler(_theChart_MouseLeave);

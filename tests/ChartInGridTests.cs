@@ -94,6 +94,7 @@ namespace WinChartinWinGrid.Tests
             using (ShowSheet())
             {
                 Paint(_grid);
+                Assert.False(_chart.Visible);
                 // The filter rendered the last CHART cell painted at that cell's rectangle.
                 Rectangle cellRect = _chart.Bounds;
                 UltraGridCell cell = _requested[1].Cells["CHART"];
