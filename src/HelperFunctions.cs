@@ -47,8 +47,9 @@ namespace WinChartinWinGrid
         /// <param name="theLayout"></param>
         public static void LayoutToChart(ChartLayout theLayout, UltraChart theChart)
         {
-            // Only the title, rotation, scale and data source are restored. Chart type and colours
-            // stay as the chart currently has them.
+            // The chart type, title, rotation, scale and data source are restored. Colours stay as
+            // the chart currently has them.
+            theChart.ChartType = theLayout.ChartType;
             theChart.TitleTop.Text = theLayout.TitleTop;
             theChart.Transform3D.XRotation = theLayout.X;
             theChart.Transform3D.YRotation = theLayout.Y;

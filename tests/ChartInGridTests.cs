@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.Win.UltraWinChart;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
@@ -99,11 +100,14 @@ namespace WinChartinWinGrid.Tests
                 Rectangle cellRect = _chart.Bounds;
                 UltraGridCell cell = _requested[1].Cells["CHART"];
                 ChartLayout before = (ChartLayout)cell.Tag;
+                // Another chart type, as a handler may set for another row.
+                _chart.ChartType = (ChartType)1;
 
                 Raise(_grid, "OnMouseMove", At(cellRect.X + 5, cellRect.Y + 5));
                 Assert.True(_chart.Visible);
                 Assert.Equal(new Rectangle(cellRect.X + _grid.Left, cellRect.Y + _grid.Top, cellRect.Width, cellRect.Height), _chart.Bounds);
                 Assert.Equal("South", _chart.TitleTop.Text);
+                Assert.Equal(before.ChartType, _chart.ChartType);
 
                 _chart.Transform3D.XRotation = 45;
                 Raise(_chart, "OnMouseLeave", EventArgs.Empty);
