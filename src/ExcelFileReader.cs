@@ -22,7 +22,7 @@ namespace WinChartinWinGrid
         /// </summary>
         public static DataTable ReadExcelFile(string ExcelFile)
         {
-            int bef = 0;
+            List<int> bef = new List<int>();
             int aft = 0;
             int processID = 0;
             // Because the name is fixed, concurrent calls would share this one file.
@@ -37,22 +37,27 @@ namespace WinChartinWinGrid
                     // Get all current Excel Processes prior to opening a new one
                     foreach (Process b4 in Process.GetProcessesByName("EXCEL"))
                     {
-                        bef += b4.Id;
+                        bef.Add(b4.Id);
                     }
 
-                    // Process Ids are summed before and after the start. For example, 100+200=300
-                    // before and 100+200+450=750 after gives 450. This holds only while no other
-                    // Excel process starts or exits in between.
+                    // The process Ids before and after the start are compared. For example, 100 and
+                    // 200 before and 200 and 450 after gives 450, even though 100 has exited.
                     theExcelApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
 
                     // Get all current Excel processes after opening a new one
                     foreach (Process aftr in Process.GetProcessesByName("EXCEL"))
                     {
-                        aft += aftr.Id;
+                        if (!bef.Contains(aftr.Id))
+                        {
+                            aft++;
+                            processID = aftr.Id;
+                        }
                     }
 
-                    // The main process ID of the Excel app is the difference between the before and after process IDs.
-                    processID = aft - bef;
+                    // The main process ID of the Excel app is the one new process ID. With none, or with
+                    // another Excel started at the same time, it is not known and none is killed.
+                    if (aft != 1)
+                        processID = 0;
 
                     // With alerts off, SaveAs over an existing file does not prompt.
                     theExcelApp.DisplayAlerts = false;
@@ -98,12 +103,14 @@ namespace WinChartinWinGrid
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(theExcelApp);
                     theExcelApp = null;
 
-                    // Kill only the Excel process we created, not all EXCEL process running.
-                    Process m_Proc = Process.GetProcessById(processID);
-                    // The name check limits Kill to a process that is still Excel.
-                    if (m_Proc.ProcessName.Equals("EXCEL"))
+                    // Kill only the Excel process we created, not all EXCEL process running. Once it
+                    // has exited after Quit, it is no longer listed.
+                    foreach (Process m_Proc in Process.GetProcessesByName("EXCEL"))
                     {
-                        m_Proc.Kill();
+                        if (m_Proc.Id == processID)
+                        {
+                            m_Proc.Kill();
+                        }
                     }
                     // The collection finalizes any remaining runtime-callable wrappers.
                     GC.Collect();
