@@ -135,7 +135,8 @@ namespace WinChartinWinGrid
 
                 XmlNodeList list = theTableNode.SelectNodes("ss:Row", xmlnsmgr);
                 // A value of -1 marks the header row. Data rows start at 0, matching the DataTable
-                // row index, so each SetCol call appends the next row.
+                // row index, so each SetCol call appends the next row. A Row element without cells,
+                // such as a formatted empty row, adds no row and is not counted.
                 int rowNumber = -1;
                 int colNumber = 0;
                 Dictionary<int, string> theHeader = new Dictionary<int, string>();
@@ -184,7 +185,8 @@ namespace WinChartinWinGrid
                             ExcelFileReader.SetCol(theTable, rowNumber, theHeader[colNumber++], item.InnerText, typeof(string));
                         }
                     }
-                    rowNumber++;
+                    if (cells.Count > 0)
+                        rowNumber++;
                 }
 
                 return theTable;
