@@ -155,8 +155,9 @@ namespace WinChartinWinGrid
                             {
                                 // Non-string cells that parse as a float, including exponent form,
                                 // are rounded to 3 decimals. For example, "1.2345678E-1" becomes
-                                // 0.123. Cells that do not parse keep their text.
-                                item.InnerText = Convert.ToString(Math.Round(Decimal.Parse(item.InnerText, System.Globalization.NumberStyles.Float),3));
+                                // 0.123. The file writes numbers with a period whatever the culture.
+                                // Cells that do not parse keep their text.
+                                item.InnerText = Convert.ToString(Math.Round(Decimal.Parse(item.InnerText, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture),3));
                             }
                             catch (Exception)
                             {
