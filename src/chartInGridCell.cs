@@ -4,7 +4,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.UltraChart;
 using Infragistics.Win.UltraWinChart;
-using Infragistics.Win.UltraWinTabControl;
 using Excel = Microsoft.Office.Interop.Excel; 
 using System.Windows.Forms;
 
