@@ -22,8 +22,8 @@ namespace WinChartinWinGrid
         /// </summary>
         public static DataTable ReadExcelFile(string ExcelFile)
         {
-            List<int> bef = new List<int>();
-            int aft = 0;
+            List<int> processIDsBefore = new List<int>();
+            int newProcessCount = 0;
             int processID = 0;
             // Because the name is fixed, concurrent calls would share this one file.
             string str = System.Windows.Forms.Application.CommonAppDataPath + @"\TestExcel.xsl";
@@ -35,9 +35,9 @@ namespace WinChartinWinGrid
                 try
                 {
                     // Get all current Excel Processes prior to opening a new one
-                    foreach (Process b4 in Process.GetProcessesByName("EXCEL"))
+                    foreach (Process theProcess in Process.GetProcessesByName("EXCEL"))
                     {
-                        bef.Add(b4.Id);
+                        processIDsBefore.Add(theProcess.Id);
                     }
 
                     // The process Ids before and after the start are compared. For example, 100 and
@@ -45,18 +45,18 @@ namespace WinChartinWinGrid
                     theExcelApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
 
                     // Get all current Excel processes after opening a new one
-                    foreach (Process aftr in Process.GetProcessesByName("EXCEL"))
+                    foreach (Process theProcess in Process.GetProcessesByName("EXCEL"))
                     {
-                        if (!bef.Contains(aftr.Id))
+                        if (!processIDsBefore.Contains(theProcess.Id))
                         {
-                            aft++;
-                            processID = aftr.Id;
+                            newProcessCount++;
+                            processID = theProcess.Id;
                         }
                     }
 
                     // The main process ID of the Excel app is the one new process ID. With none, or with
                     // another Excel started at the same time, it is not known and none is killed.
-                    if (aft != 1)
+                    if (newProcessCount != 1)
                         processID = 0;
 
                     // With alerts off, SaveAs over an existing file does not prompt.
@@ -105,11 +105,11 @@ namespace WinChartinWinGrid
 
                     // Kill only the Excel process we created, not all EXCEL process running. Once it
                     // has exited after Quit, it is no longer listed.
-                    foreach (Process m_Proc in Process.GetProcessesByName("EXCEL"))
+                    foreach (Process theProcess in Process.GetProcessesByName("EXCEL"))
                     {
-                        if (m_Proc.Id == processID)
+                        if (theProcess.Id == processID)
                         {
-                            m_Proc.Kill();
+                            theProcess.Kill();
                         }
                     }
                     // The collection finalizes any remaining runtime-callable wrappers.
