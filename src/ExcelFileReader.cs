@@ -26,7 +26,7 @@ namespace WinChartinWinGrid
             int newProcessCount = 0;
             int processID = 0;
             // Because the name is fixed, concurrent calls would share this one file.
-            string str = System.Windows.Forms.Application.CommonAppDataPath + @"\TestExcel.xsl";
+            string xmlFileName = System.Windows.Forms.Application.CommonAppDataPath + @"\TestExcel.xsl";
             try
             {
                 Excel.ApplicationClass theExcelApp = null;
@@ -65,7 +65,7 @@ namespace WinChartinWinGrid
                         Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                     // xlXMLSpreadsheet writes the namespaces registered on the XmlNamespaceManager
                     // below.
-                    theWorkBook.SaveAs(str, Excel.XlFileFormat.xlXMLSpreadsheet, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                    theWorkBook.SaveAs(xmlFileName, Excel.XlFileFormat.xlXMLSpreadsheet, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                         Excel.XlSaveAsAccessMode.xlNoChange, Excel.XlSaveConflictResolution.xlLocalSessionChanges, true, Type.Missing, Type.Missing, Type.Missing);
 
                     do
@@ -83,7 +83,7 @@ namespace WinChartinWinGrid
                 finally
                 {
                     if (theWorkBook != null)
-                        theWorkBook.Close(true, str, false);
+                        theWorkBook.Close(true, xmlFileName, false);
                     theExcelApp.ScreenUpdating = true;
                     theExcelApp.UserControl = false;
                     theExcelApp.DisplayAlerts = false;
@@ -121,7 +121,7 @@ namespace WinChartinWinGrid
                 XmlDocument xmldoc = new XmlDocument();
                 // With no resolver, loading fetches no external DTDs or entities.
                 xmldoc.XmlResolver = null;
-                xmldoc.Load(str);
+                xmldoc.Load(xmlFileName);
                 XmlNamespaceManager xmlnsmgr = new XmlNamespaceManager(xmldoc.NameTable);
                 xmlnsmgr.AddNamespace("o", "urn:schemas-microsoft-com:office:office");
                 xmlnsmgr.AddNamespace("x", "urn:schemas-microsoft-com:office:excel");
@@ -200,7 +200,7 @@ namespace WinChartinWinGrid
             finally
             {
                 // This runs after either return. File.Delete does nothing when the file is absent.
-                File.Delete(str);
+                File.Delete(xmlFileName);
             }
 
         }
