@@ -178,8 +178,7 @@ namespace WinChartinWinGrid
                             {
                                 // ss:Index is 1-based and follows skipped empty cells. For
                                 // example, ss:Index="4" writes to column position 3.
-                                int a = int.Parse(item.Attributes["ss:Index"].InnerText);
-                                colNumber = a - 1;
+                                colNumber = int.Parse(item.Attributes["ss:Index"].InnerText) - 1;
                             }
                             // A data cell past the header width has no key in theHeader, so the
                             // lookup throws and the import returns null.

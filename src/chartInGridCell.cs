@@ -174,7 +174,6 @@ namespace WinChartinWinGrid
             bool retval = false;
             if (drawParams.Element is EditorWithTextDisplayTextUIElement)
             {
-                Graphics gfx = drawParams.Graphics;
                 UltraGridCell theCell = drawParams.Element.GetContext(typeof(UltraGridCell)) as UltraGridCell;
                 if (theCell != null && theCell.Column.Key == "CHART")
                 {
