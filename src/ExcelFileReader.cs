@@ -258,7 +258,6 @@ namespace WinChartinWinGrid
                 }
                 int intColumnNbr = -1;
                 DataColumn theColumn = null;
-                bool RowAdded = false;
 
                 if (dt.Columns.Contains(ColumnName))
                 {
@@ -280,7 +279,6 @@ namespace WinChartinWinGrid
                 if (dt.Rows.Count == Row && Row >= 0)
                 {
                     AddRow(dt, false);
-                    RowAdded = true;
                 }
 
                 if (Row >= 0)
