@@ -12,7 +12,7 @@ namespace WinChartinWinGrid
     {
         /// <summary>
         /// ChartToLayout
-        /// Loads the Layout from an instance of Infragistics.UltraWinChart.UltraChart.
+        /// Loads the Layout from an instance of Infragistics.Win.UltraWinChart.UltraChart.
         /// </summary>
         /// <returns>
         /// Returns a copy of the layout in an instance of the ChartLayout Class

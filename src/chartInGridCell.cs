@@ -62,7 +62,7 @@ namespace WinChartinWinGrid
             {
                 return _theChart;
             }
-        }//_theChart
+        }//Chart
         #endregion //_theChart
 
         #endregion //Members
@@ -130,7 +130,7 @@ namespace WinChartinWinGrid
                     Chart.Refresh();
                 }
             }
-        } //ShowCHartInCell
+        } //ShowChartInCell
 
         protected void onChartInfoRequested(ChartInfoEventArgs e)
         {
@@ -228,7 +228,7 @@ namespace WinChartinWinGrid
     /// ChartInfoEventArgs
     /// Is the EventArgs that is passed into the ChartInfoRequested event.
     /// The event constructs this object, sets the chart (to an instance of 
-    /// Infranistics.UltraWinChart.UltraChart), and the Row (the UltraGrid row 
+    /// Infragistics.Win.UltraWinChart.UltraChart), and the Row (the UltraGrid row 
     /// which is being painted.  
     /// 
     /// See ChartInsideGridCellDrawFilter.DrawElement() for details on how the event raised.
@@ -242,14 +242,14 @@ namespace WinChartinWinGrid
         private UltraChart _chart = null;
         private UltraGridRow _row = null;
         /// <summary>
-        /// _chart
+        /// WinChart
         /// The Chart that must be configured
         /// </summary>
         /// 
         public UltraChart WinChart
         {
             get { return (_chart); }
-        }//_chart
+        }//WinChart
 
         /// <summary>
         /// Row
